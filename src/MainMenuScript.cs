@@ -35,6 +35,7 @@ public class MainMenuScript : MonoBehaviour
 
 
         GameManager.Instance.IsFirstTime = true;
+        Soomla.Store.StoreEvents.OnMarketPurchase += remove_ads;
 
         // Hides any banner left from the last scene before deciding whether to show one.
         ConsoliAds.Instance.HideBanner();
@@ -191,6 +192,11 @@ public class MainMenuScript : MonoBehaviour
     }
 
 
+
+    void OnDestroy()
+    {
+        Soomla.Store.StoreEvents.OnMarketPurchase -= remove_ads;
+    }
 
     void OnApplicationPause(bool pauseStatus)
     {
