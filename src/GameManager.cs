@@ -47,9 +47,10 @@ public class GameManager
     public bool startTimer = false;
     public bool DialogEnable = false;
     /// <summary>
-    /// Private constructor forces every access through Instance.
+    /// Private constructor forces every access through Instance; the one instance takes the rewarded
+    /// video's reward.
     /// </summary>
-    private GameManager() { }
+    private GameManager() { ConsoliAds.onRewardedVideoCompleted += () => Reward = true; }
 
     public static GameManager Instance
     {

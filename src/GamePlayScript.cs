@@ -49,20 +49,6 @@ public class GamePlayScript : MonoBehaviour
         // from Timer.
         InvokeRepeating("timer", 3, 1);
         RefillBar();
-        // With no energy, the game is slowed almost to a stop behind the watch-video dialog until
-        // a reward or WatchVideo restores time.
-        if (GameManager.Instance.Energy == 0)
-        {
-            WatchVideoDialog.SetActive(true);
-            // This bonus is applied before the level switch below sets Timer, and that assignment
-            // replaces it.
-            if (GameManager.Instance.currentLevel <= 3)
-                Timer += 30;
-            else
-                Timer += 15;
-
-            Time.timeScale = 0.01f;
-        }
 
         // Gun index comes from GunSelection.count (0 to 2); a higher gun gives a lower FireRate, a
         // narrower zoom at index 3 and less sway.
@@ -131,6 +117,19 @@ public class GamePlayScript : MonoBehaviour
                 timerText.text = string.Format("{0:00}:{1:00}", 1, 00);
                 Timer = 60;
                 break;
+        }
+        // With no energy, the game is slowed almost to a stop behind the watch-video dialog until
+        // a reward or WatchVideo restores time.
+        if (GameManager.Instance.Energy == 0)
+        {
+            WatchVideoDialog.SetActive(true);
+            // The bonus comes after the level switch above has set Timer.
+            if (GameManager.Instance.currentLevel <= 3)
+                Timer += 30;
+            else
+                Timer += 15;
+
+            Time.timeScale = 0.01f;
         }
 
     }
