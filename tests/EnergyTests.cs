@@ -12,8 +12,7 @@ public class EnergyTests : Play
         Assert.Equal(2, GameManager.Instance.Energy);
         Assert.True(Shown("Energy2"));
         Assert.False(Shown("Energy3"));
-        Assert.False(Shown("WatchVideoDialog"));
-        Assert.Equal(1f, Time.timeScale);
+        Assert.False(GameManager.Instance.Reward);
     }
 
     [Theory]
@@ -25,7 +24,11 @@ public class EnergyTests : Play
         Load(3);
         Assert.True(Shown("WatchVideoDialog"));
         Assert.Equal(0.01f, Time.timeScale);
-        Do("WatchVideo", "wait 3.5");
+        Do("WatchVideo");
+        Assert.False(Shown("WatchVideoDialog"));
+        Assert.Equal(1f, Time.timeScale);
+        Assert.Equal(2, GameManager.Instance.Energy);
+        Do("wait 3.5");
         Assert.Equal(afterFirstTick, Text("Timer"));
     }
 }
