@@ -65,8 +65,9 @@ public static class Host
         string name = words[0];
         var args = words.Length > 1 ? new object[] { int.Parse(words[1]) } : null;
         var types = args == null ? Type.EmptyTypes : new[] { typeof(int) };
-        var script = PlayerLoop.behaviours.FirstOrDefault(b => b.GetType().Assembly == typeof(GameManager).Assembly
-            && b.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.Public, types) != null);
+        var (script, method) = PlayerLoop.behaviours.Where(b => b.GetType().Assembly == typeof(GameManager).Assembly)
+            .Select(b => (b, b.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.Public, types)))
+            .FirstOrDefault(found => found.Item2 != null);
         if (script == null || name == "remove_ads")
         {
             Console.WriteLine($"{name}: no such button here");
@@ -90,7 +91,7 @@ public static class Host
             Console.WriteLine($"{string.Join(" ", words)}: refused, the button is hidden or disabled");
             return false;
         }
-        if (script.GetType().GetMethod(name, types).Invoke(script, args) is IEnumerator routine)
+        if (method.Invoke(script, args) is IEnumerator routine)
             script.StartCoroutine(routine);
         return true;
     }

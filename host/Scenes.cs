@@ -6,7 +6,7 @@ using UnityEngine.UI;
 
 public static class Scenes
 {
-    /// <summary>The built scripts and buttons the host's commands reach.</summary>
+    /// <summary>The mission's target and trigger, which the host's hit and touch reach.</summary>
     public static EnemyHit Target;
     public static LevelComplete Trigger;
 
