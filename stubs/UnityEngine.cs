@@ -80,7 +80,7 @@ namespace UnityEngine
     public class Transform : Component
     {
         public Vector3 localPosition, eulerAngles, localScale = new Vector3(1, 1, 1);
-        public readonly List<Transform> children = new List<Transform>();
+        readonly List<Transform> children = new List<Transform>();
         Transform parentTransform;
 
         public Transform parent
