@@ -62,6 +62,8 @@ public class EnemyHit : MonoBehaviour
             {
                 NextBtn.SetActive(false);
             }
+            // The countdown stops at the kill, so it cannot end the mission behind the win dialog.
+            GameManager.Instance.gameoverStatus = true;
             // Two-second delay lets the death animation play before the win dialog covers it.
             yield return new WaitForSeconds(2);
             LevelWin.Play();

@@ -95,6 +95,7 @@ public class MissionTests : Play
     {
         PlayerPrefs.SetInt("trackcounter", 1);
         var target = Mission(1);
+        Do("wait 61.5");
         Do("hit");
         Assert.NotNull(Obj("Blood(Clone)"));
         Assert.Equal("Dead", target.GetComponent<Animator>().lastTrigger);
@@ -108,6 +109,9 @@ public class MissionTests : Play
         Assert.Contains("Ads.ShowSequence 3", Printed);
         Assert.Equal(2, PlayerPrefs.GetInt("trackcounter"));
         Assert.Equal(2, PlayerPrefs.GetInt("1"));
+        Do("wait 6");
+        Assert.False(Shown("GameoverDialog"));
+        Assert.Equal(1f, Time.timeScale);
 
         target = Mission(4);
         Do("hit");
