@@ -167,14 +167,14 @@ public class GamePlayScript : MonoBehaviour
     {
         if (!GameManager.Instance.gameoverStatus)
         {
-            // Decrements the field and copies it; e.g. Timer 61 becomes 60, shown as "01:00".
-            int temp = Timer -= 1;
-            int minutes = temp / 60;
-            int seconds = temp % 60;
+            // Takes one second off; e.g. Timer 61 becomes 60, shown as "01:00".
+            Timer -= 1;
+            int minutes = Timer / 60;
+            int seconds = Timer % 60;
 
 
-            // Game over fires on the tick after "00:00" is shown, when temp reaches -1.
-            if (temp < 0)
+            // Game over fires on the tick after "00:00" is shown, when Timer reaches -1.
+            if (Timer < 0)
             {
                 GameOver();
                 CancelInvoke("timer");
